@@ -73,6 +73,7 @@ public class CarAI : MonoBehaviour {
 			currentDestination ++;
 		} else if( gameObject.name!="Coupe" && !GameOverMusicPlayed){
 			GameOverMusicPlayed = true;
+			StartCoroutine(GameIsOver());
 			if(PlayerPrefs.GetInt("sound") == 1){
             }
 

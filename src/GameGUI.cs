@@ -251,7 +251,7 @@ public class GameGUI : MonoBehaviour {
         {
             if (GUI.Button(new Rect(Screen.width * 0.05f, Screen.height * 0.73f, Screen.width * 0.25f, Screen.height * 0.25f), texScope, guiSkin.customStyles[0]))
             {
-
+                if (Camera.main.fieldOfView > 59) Zoom(); else ZoomOut();
             }
 
             // RepeatButton is true on every OnGUI pass while held, so Shoot can run more than once
