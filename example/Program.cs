@@ -43,13 +43,17 @@ public static class Program
 				else Console.WriteLine("no active object " + words[1]);
 				break;
 			case "send":
-				GameObject.Find(words[1]).SendMessage(words[2]);
+				// "Script.Method" calls that script's method, as a UI button's On Click entry names it.
+				GameObject receiver = GameObject.Find(words[1]);
+				string[] call = words[2].Split('.');
+				if (call.Length == 1) receiver.SendMessage(call[0]);
+				else receiver.GetComponent(call[0]).GetType().GetMethod(call[1]).Invoke(receiver.GetComponent(call[0]), null);
 				break;
 			case "screen":
 				Screen();
 				break;
 			default:
-				Console.WriteLine("commands: wait SECONDS, tap X Y, key NAME, look NAME, send NAME METHOD, screen");
+				Console.WriteLine("commands: wait SECONDS, tap X Y, key NAME, look NAME, send NAME [SCRIPT.]METHOD, screen");
 				break;
 		}
 	}
