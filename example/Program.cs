@@ -62,7 +62,7 @@ public static class Program
 
 	static void Screen ()
 	{
-		Console.WriteLine("time " + Time.time.ToString("F2") + " s, scene " + Application.loadedLevelName + (Camera.main ? ", field of view " + Camera.main.fieldOfView : ""));
+		Console.WriteLine("time " + Time.time.ToString("F2") + " s, scene " + Application.loadedLevelName + (Camera.main ? ", field of view " + Camera.main.fieldOfView : "") + (AudioListener.pause ? ", sound paused" : ""));
 		foreach (string drawn in GUI.drawn)
 			Console.WriteLine("  " + drawn);
 		foreach (Transform t in GameObject.FindObjectsOfType<Transform>())

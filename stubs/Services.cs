@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static int width = 1280, height = 720;
 	}
 
-	public enum KeyCode { Escape, Space, Return }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
