@@ -46,8 +46,9 @@ public static class Program
 				// "Script.Method" calls that script's method, as a UI button's On Click entry names it.
 				GameObject receiver = GameObject.Find(words[1]);
 				string[] call = words[2].Split('.');
+				Component script = receiver.GetComponent(call[0]);
 				if (call.Length == 1) receiver.SendMessage(call[0]);
-				else receiver.GetComponent(call[0]).GetType().GetMethod(call[1]).Invoke(receiver.GetComponent(call[0]), null);
+				else script.GetType().GetMethod(call[1]).Invoke(script, null);
 				break;
 			case "screen":
 				Screen();

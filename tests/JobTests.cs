@@ -47,6 +47,13 @@ public class JobTests
 		return Vector3.Dot(t.forward, (Camera.main.transform.position - t.position).normalized) > 0.99f;
 	}
 
+	static void AssertStandsStill (Transform t)
+	{
+		Vector3 at = t.position;
+		Play("wait 0.5");
+		Assert.Equal(at, t.position);
+	}
+
 	[Fact]
 	public void Shooting_TheFireButtonHitsWhatTheCameraLooksAt ()
 	{
@@ -60,9 +67,7 @@ public class JobTests
 		Assert.Equal(1, Hit_Body.gotHits);
 		Assert.NotNull(Find("HitSound"));
 		Assert.Null(Find("Bullet"));
-		Vector3 stopped = Find(Rifle).transform.position;
-		Play("wait 0.5");
-		Assert.Equal(stopped, Find(Rifle).transform.position);
+		AssertStandsStill(Find(Rifle).transform);
 	}
 
 	[Fact]
@@ -88,9 +93,7 @@ public class JobTests
 		Animation clip = Find(Gunner).GetComponent<Animation>();
 		Assert.Equal("Walk", clip.playing);
 		Assert.True(FacesPlayer(Find(Gunner + "/Marine_Troop_gun_body").transform));
-		Vector3 stopped = Find(Gunner).transform.position;
-		Play("wait 0.5");
-		Assert.Equal(stopped, Find(Gunner).transform.position);
+		AssertStandsStill(Find(Gunner).transform);
 
 		Play(Fire, "wait 0.1");
 		Assert.Equal("MG_Die_on_belt", clip.playing);
@@ -133,9 +136,7 @@ public class JobTests
 		Transform partner = GameObject.FindWithTag("Enemy22").transform;
 		Play("look WavePoint2/Marine_Troop_rifle", Fire, "wait 0.1");
 		Assert.True(FacesPlayer(partner));
-		Vector3 stopped = partner.position;
-		Play("wait 0.5");
-		Assert.Equal(stopped, partner.position);
+		AssertStandsStill(partner);
 	}
 
 	[Fact]
