@@ -239,8 +239,8 @@ public class GameGUI : MonoBehaviour {
         if(GUI.Button(new Rect(Screen.width * 0.93f, Screen.height * 0.02f, Screen.width * 0.1f, Screen.height * 0.1f), Pauselogo, guiSkin.customStyles[0]))
         {
             AdsAPI.Instance.PauseMenuAD();
+            if (!isPause) PauseStrt = Time.time;
             isPause = true;
-            PauseStrt = Time.time;
         }
         GUI.skin = guiSkin;
         GUI.DrawTexture(new Rect(Screen.width*0.03f, Screen.height*0.03f , Screen.width * 0.1f, Screen.height * 0.04f), timeBG);

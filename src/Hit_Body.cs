@@ -145,16 +145,16 @@ using System.Collections;
 		
 			// Each wave has its own pairs of tags that react to each other. Every condition needs
 			// gotHits == 1, so only the first hit makes a partner turn. FindWithTag returns null
-			// if no object has that tag, and the chain then throws, so each wave needs those
-			// tagged objects in the scene.
+			// when no active object has that tag, as for a partner already killed; that partner
+			// is skipped.
 			if(PlayerPrefs.GetInt("WavePoints") == 2)
 			{
-				if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy21" && GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
+				if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy21" && GameObject.FindWithTag("Enemy22") != null && GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
 				{
 						GameObject.FindWithTag("Enemy22").transform.LookAt(player.transform);
 						GameObject.FindWithTag("Enemy22").gameObject.GetComponent<iMove>().Stop();
 				}
-				if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy22" && GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
+				if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy22" && GameObject.FindWithTag("Enemy21") != null && GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
 				{
 							GameObject.FindWithTag("Enemy21").transform.LookAt(player.transform);
 							GameObject.FindWithTag("Enemy21").gameObject.GetComponent<iMove>().Stop();
@@ -162,12 +162,12 @@ using System.Collections;
 			}
 			if(PlayerPrefs.GetInt("WavePoints") == 3)
 			{
-				if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy31" && GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
+				if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy31" && GameObject.FindWithTag("Enemy32") != null && GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
 				{
 						GameObject.FindWithTag("Enemy32").transform.LookAt(player.transform);
 						GameObject.FindWithTag("Enemy32").gameObject.GetComponent<iMove>().Stop();
 				}
-				if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy32" && GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
+				if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy32" && GameObject.FindWithTag("Enemy31") != null && GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
 				{
 							GameObject.FindWithTag("Enemy31").transform.LookAt(player.transform);
 							GameObject.FindWithTag("Enemy31").gameObject.GetComponent<iMove>().Stop();
@@ -180,23 +180,23 @@ using System.Collections;
 					// partner whose BoxCollider is still enabled.
 					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy")
 					{
-						if(GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
+						if(GameObject.FindWithTag("Enemy21") != null && GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
 						{
 								GameObject.FindWithTag("Enemy21").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy21").gameObject.GetComponent<iMove>().Stop();
 						}
-						if(GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
+						if(GameObject.FindWithTag("Enemy22") != null && GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
 						{
 								GameObject.FindWithTag("Enemy22").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy22").gameObject.GetComponent<iMove>().Stop();
 						}
 					}
-					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy21" && GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
+					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy21" && GameObject.FindWithTag("Enemy22") != null && GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
 					{
 								GameObject.FindWithTag("Enemy22").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy22").gameObject.GetComponent<iMove>().Stop();
 					}
-					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy22" && GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
+					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy22" && GameObject.FindWithTag("Enemy21") != null && GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
 					{
 							GameObject.FindWithTag("Enemy21").transform.LookAt(player.transform);
 							GameObject.FindWithTag("Enemy21").gameObject.GetComponent<iMove>().Stop();
@@ -207,24 +207,24 @@ using System.Collections;
 
 					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy")
 					{
-						if(GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
+						if(GameObject.FindWithTag("Enemy31") != null && GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
 						{
 								GameObject.FindWithTag("Enemy31").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy31").gameObject.GetComponent<iMove>().Stop();
 						}
-						if(GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
+						if(GameObject.FindWithTag("Enemy32") != null && GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
 						{
 								GameObject.FindWithTag("Enemy32").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy32").gameObject.GetComponent<iMove>().Stop();
 						}
 					}
 					
-					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy31" && GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
+					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy31" && GameObject.FindWithTag("Enemy32") != null && GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
 					{
 								GameObject.FindWithTag("Enemy32").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy32").gameObject.GetComponent<iMove>().Stop();
 					}
-					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy32" && GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
+					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy32" && GameObject.FindWithTag("Enemy31") != null && GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
 					{
 							GameObject.FindWithTag("Enemy31").transform.LookAt(player.transform);
 							GameObject.FindWithTag("Enemy31").gameObject.GetComponent<iMove>().Stop();
@@ -235,45 +235,45 @@ using System.Collections;
 
 					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy")
 					{
-						if(GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
+						if(GameObject.FindWithTag("Enemy21") != null && GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
 						{
 								GameObject.FindWithTag("Enemy21").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy21").gameObject.GetComponent<iMove>().Stop();
 						}
-						if(GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
+						if(GameObject.FindWithTag("Enemy22") != null && GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
 						{
 								GameObject.FindWithTag("Enemy22").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy22").gameObject.GetComponent<iMove>().Stop();						
 						}
-						if(GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
+						if(GameObject.FindWithTag("Enemy31") != null && GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
 						{
 								GameObject.FindWithTag("Enemy31").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy31").gameObject.GetComponent<iMove>().Stop();
 						}
-						if(GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
+						if(GameObject.FindWithTag("Enemy32") != null && GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
 						{
 								GameObject.FindWithTag("Enemy32").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy32").gameObject.GetComponent<iMove>().Stop();
 						}
 
 					}
-					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy21" && GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
+					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy21" && GameObject.FindWithTag("Enemy22") != null && GameObject.FindWithTag("Enemy22").gameObject.GetComponent<BoxCollider>().enabled == true)
 					{
 								GameObject.FindWithTag("Enemy22").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy22").gameObject.GetComponent<iMove>().Stop();
 					}
-					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy22" && GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
+					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy22" && GameObject.FindWithTag("Enemy21") != null && GameObject.FindWithTag("Enemy21").gameObject.GetComponent<BoxCollider>().enabled == true)
 					{
 							GameObject.FindWithTag("Enemy21").transform.LookAt(player.transform);
 							GameObject.FindWithTag("Enemy21").gameObject.GetComponent<iMove>().Stop();
 					}
 					
-					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy31" && GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
+					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy31" && GameObject.FindWithTag("Enemy32") != null && GameObject.FindWithTag("Enemy32").gameObject.GetComponent<BoxCollider>().enabled == true)
 					{
 								GameObject.FindWithTag("Enemy32").transform.LookAt(player.transform);
 								GameObject.FindWithTag("Enemy32").gameObject.GetComponent<iMove>().Stop();
 					}
-					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy32" && GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
+					if(gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy32" && GameObject.FindWithTag("Enemy31") != null && GameObject.FindWithTag("Enemy31").gameObject.GetComponent<BoxCollider>().enabled == true)
 					{
 							GameObject.FindWithTag("Enemy31").transform.LookAt(player.transform);
 							GameObject.FindWithTag("Enemy31").gameObject.GetComponent<iMove>().Stop();
@@ -342,8 +342,8 @@ using System.Collections;
 			if(Time.time > stopMiniTankFireing)
 				Invoke("BulletFire", 0);
 
-			Invoke("Spark", 0.2f);
-			Invoke("Spark1", 0.5f);
+			if (!IsInvoking("Spark")) Invoke("Spark", 0.2f);
+			if (!IsInvoking("Spark1")) Invoke("Spark1", 0.5f);
 			
 			isZombieRun = false;
 			
@@ -527,8 +527,8 @@ using System.Collections;
 			CancelInvoke("Spark");
 			CancelInvoke("Spark1");	
 			// The parent is deactivated last, because deactivating stops the coroutines on this
-			// object.
-			transform.parent.gameObject.SetActive(false);
+			// object. After the final kill it stays, so that OnGUI keeps the score screen.
+			if (!isGameOver) transform.parent.gameObject.SetActive(false);
 
 		}
 

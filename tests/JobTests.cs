@@ -108,13 +108,14 @@ public class JobTests
 	{
 		Start("Level1.1");
 		Play("look " + RifleHead, Fire, "wait 4.1");
-		bool flashed = false;
-		for (int i = 0; i < 60; i++)
+		// Three soldiers fire back for 3 s, each flashing about once a second.
+		int flashes = 0;
+		for (int i = 0; i < 180; i++)
 		{
-			Play("wait 0.02");
-			flashed |= Find("MuzzleFlash(Clone)") != null;
+			Play("wait 0.01");
+			if (Find("MuzzleFlash(Clone)") != null) flashes++;
 		}
-		Assert.True(flashed);
+		Assert.InRange(flashes, 1, 9);
 		Assert.True(FacesPlayer(Find(Gunner).transform));
 		Assert.True(Drawn("texture LightBlood"));
 		Assert.InRange(GameGUI.progress, 0.01f, 1);
@@ -137,6 +138,11 @@ public class JobTests
 		Play("look WavePoint2/Marine_Troop_rifle", Fire, "wait 0.1");
 		Assert.True(FacesPlayer(partner));
 		AssertStandsStill(partner);
+
+		Play("look WavePoint2/Marine_Troop_rifle/Marine_Troop_rifle_head", Fire, "wait 4.1");
+		Assert.Null(GameObject.FindWithTag("Enemy21"));
+		Play("look WavePoint2/Marine_Troop_rifle", Fire, "wait 0.1");
+		Assert.DoesNotContain("Exception", output.ToString());
 	}
 
 	[Fact]
@@ -150,7 +156,9 @@ public class JobTests
 		Assert.True(Drawn("label \"00:40\""));
 		Play("key Escape", "wait 0.1");
 		Assert.True(Drawn("label \"00:40\""));
-		Play("wait 39.5");
+		Play(Pause, "wait 2", Pause, "wait 2", Resume, "wait 0.1");
+		Assert.True(Drawn("label \"00:40\""));
+		Play("wait 39.3");
 		Assert.False(GameGUI.isGameOver);
 		Play("wait 0.5");
 		Assert.True(GameGUI.isGameOver);
@@ -238,6 +246,8 @@ public class JobTests
 		Assert.Equal(6, Pref("WavePoints"));
 		Play("look " + RifleHead, Fire, "wait 0.1");
 		Assert.True(Drawn("label \"Your Score: 140\""));
+		Play("wait 4.1");
+		Assert.True(Drawn("label \"Your Score: 145\""));
 	}
 
 	[Fact]
