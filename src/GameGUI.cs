@@ -46,8 +46,8 @@ public class GameGUI : MonoBehaviour {
     float restSeconds;
     float roundedRestSeconds;
     float roundedRestSecond;
-    float temp;
-    float PauseStrt, PauseEnd;
+    float waveStartTime;
+    float PauseStart, PausedTime;
 
     public static int hitted;
     int total;
@@ -111,29 +111,29 @@ public class GameGUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        // On resume, the paused span is added to PauseEnd so the countdown does not run while
+        // On resume, the paused span is added to PausedTime so the countdown does not run while
         // paused. For example, pausing at 30 s and resuming at 40 s adds 10.
         if(Input.GetKeyUp(KeyCode.Escape)&&!isGameOver)
         {
             isPause = !isPause;
             if(isPause)
             {
-                PauseStrt = Time.time;
+                PauseStart = Time.time;
             }
             if (!isPause)
             {
                 isPause = false;
-                PauseEnd = Time.time - PauseStrt + PauseEnd;
+                PausedTime = Time.time - PauseStart + PausedTime;
             }
         }
         // Each wave block runs only once, because it bumps WavePoints past its own check.
         // Thresholds are strict, so a score of 6 clears wave 1.
         if (PlayerPrefs.GetInt("CurrentScore") > 5 && PlayerPrefs.GetInt("WavePoints") == 1)
         {
-            temp = Time.time;
-            // temp becomes the new timer base and earlier pause time is dropped, so each wave's
-            // countdown starts fresh.
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            // waveStartTime becomes the new timer base and earlier pause time is dropped, so each
+            // wave's countdown starts fresh.
+            PausedTime = 0;
             countDownSeconds = 60f;
             wavePoint1.SetActive(false);
             PlayerPrefs.SetInt("WavePoints",PlayerPrefs.GetInt("WavePoints") + 1);
@@ -145,8 +145,8 @@ public class GameGUI : MonoBehaviour {
         if (PlayerPrefs.GetInt("CurrentScore") > 20 && PlayerPrefs.GetInt("WavePoints") == 2)
         {
             progress = 0f;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            PausedTime = 0;
             countDownSeconds = 70f;
             wavePoint3.SetActive(true);
             wavePoint2.SetActive(false);
@@ -157,8 +157,8 @@ public class GameGUI : MonoBehaviour {
         if (PlayerPrefs.GetInt("CurrentScore") > 40 && PlayerPrefs.GetInt("WavePoints") == 3)
         {
             progress = 0f;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            PausedTime = 0;
             countDownSeconds = 70f;
 
             wavePoint1.SetActive(true);
@@ -181,8 +181,8 @@ public class GameGUI : MonoBehaviour {
         if (PlayerPrefs.GetInt("CurrentScore") > 65 && PlayerPrefs.GetInt("WavePoints") == 4)
         {
             progress = 0f;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            PausedTime = 0;
             countDownSeconds = 80f;
 
             wavePoint1.SetActive(true);
@@ -203,8 +203,8 @@ public class GameGUI : MonoBehaviour {
         if (PlayerPrefs.GetInt("CurrentScore") > 95 && PlayerPrefs.GetInt("WavePoints") == 5)
         {
             progress = 0f;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            PausedTime = 0;
             countDownSeconds = 160f;
             wavePoint1.SetActive(true);
             wavePoint2.SetActive(true);
@@ -239,7 +239,7 @@ public class GameGUI : MonoBehaviour {
         if(GUI.Button(new Rect(Screen.width * 0.93f, Screen.height * 0.02f, Screen.width * 0.1f, Screen.height * 0.1f), Pauselogo, guiSkin.customStyles[0]))
         {
             AdsAPI.Instance.PauseMenuAD();
-            if (!isPause) PauseStrt = Time.time;
+            if (!isPause) PauseStart = Time.time;
             isPause = true;
         }
         GUI.skin = guiSkin;
@@ -268,7 +268,7 @@ public class GameGUI : MonoBehaviour {
             if(GUI.Button(new Rect(Screen.width * 0.3f, Screen.height * 0.45f, Screen.width * 0.3f, Screen.height * 0.12f),string.Empty, resumeB))
             {
                 isPause=!isPause;
-                PauseEnd=Time.time-PauseStrt+PauseEnd;
+                PausedTime=Time.time-PauseStart+PausedTime;
             }
 
             if(GUI.Button(new Rect(Screen.width * 0.3f, Screen.height * 0.61f, Screen.width * 0.3f, Screen.height * 0.12f),string.Empty, restartB))
@@ -314,17 +314,17 @@ public class GameGUI : MonoBehaviour {
             }
         }
         // Wave 1 with a score under 10 counts from scene start. Later waves with a score of at
-        // least 10 count from temp. In any other case guiTime keeps its last value.
+        // least 10 count from waveStartTime. In any other case guiTime keeps its last value.
         if (PlayerPrefs.GetInt("CurrentScore") < 10 && PlayerPrefs.GetInt("WavePoints") == 1)
         {
             guiTime = Time.time - startTime;
         }
         if (PlayerPrefs.GetInt("CurrentScore") > 9 && PlayerPrefs.GetInt("WavePoints") > 1)
         {
-            guiTime = Time.time - temp;
+            guiTime = Time.time - waveStartTime;
         }
         // For example, a 50 s countdown with 20 s elapsed and 5 s paused leaves 35 s.
-        restSeconds = countDownSeconds - guiTime + PauseEnd;
+        restSeconds = countDownSeconds - guiTime + PausedTime;
         // Rounds up, so 0.2 s left shows as 00:01. Game over fires only when the rounded value is
         // exactly 0 and the game is not paused.
         roundedRestSeconds = Mathf.CeilToInt(restSeconds);
