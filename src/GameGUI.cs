@@ -347,9 +347,7 @@ public class GameGUI : MonoBehaviour {
     /// </summary>
     int GetFontSize(int Ratio)
     {
-        int fontSize;
-        fontSize = Mathf.Min(Screen.width, Screen.height) / Ratio;
-        return fontSize;
+        return Mathf.Min(Screen.width, Screen.height) / Ratio;
     }
     public void Zoom()
     {
