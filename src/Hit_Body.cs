@@ -29,12 +29,12 @@ using System.Collections;
 		float nextFire;
 		int countBullets;
 		public static int  gotHits= 0;
-		float Distanc;
+		float distanceToPlayer;
 		
 		float tempspeed;
 		float time;
 		
-		float stopMiniTankFireing = 10;
+		float resumeFiringTime = 10;
 		
 		float localSpeed = 5;
 		
@@ -298,7 +298,7 @@ using System.Collections;
 		void Update()
 		{
 			
-			Distanc = Vector3.Distance(player_transform.position, transform.position);
+			distanceToPlayer = Vector3.Distance(player_transform.position, transform.position);
 			
 			
 			
@@ -337,9 +337,9 @@ using System.Collections;
 			model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player_transform.position - model.position), Time.deltaTime * 9f);
 			model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 			
-			// stopMiniTankFireing starts at 10, so BulletFire begins only after 10 seconds of game
+			// resumeFiringTime starts at 10, so BulletFire begins only after 10 seconds of game
 			// time. After a burst it moves to 3 seconds past the burst's end.
-			if(Time.time > stopMiniTankFireing)
+			if(Time.time > resumeFiringTime)
 				Invoke("BulletFire", 0);
 
 			if (!IsInvoking("Spark")) Invoke("Spark", 0.2f);
@@ -440,11 +440,11 @@ using System.Collections;
 					
 				
 				// The 15th shot ends the burst. countBullets resets and firing pauses for 3
-				// seconds through stopMiniTankFireing.
+				// seconds through resumeFiringTime.
 				if(countBullets > 14)
 				{
 					countBullets = 0;
-					stopMiniTankFireing = 3+Time.time;
+					resumeFiringTime = 3+Time.time;
 					isMachineFire = false;
 				}
 			} 
