@@ -62,7 +62,7 @@ public class CarAI : MonoBehaviour {
 		transform.LookAt(CurrentDestination.transform);
 		Vector3 relativeStart = transform.forward;
 		Vector3 absoluteStart = relativeStart.normalized * speed;
-		GetComponent<Rigidbody>().velocity = Vector3.Lerp(relativeStart, absoluteStart, Time.deltaTime * 1);
+		GetComponent<Rigidbody>().velocity = Vector3.Lerp(relativeStart, absoluteStart, Time.deltaTime);
 	}
 	
 	void SetCurrentDestination(){
